@@ -7,6 +7,7 @@ public class bt_language : MonoBehaviour {
 
 	void Start () {
 		languageList.SetActive (false);
+		bt_languageList.OnLanguageSave += close;
 	}
 	
 	void Update () {

@@ -75,6 +75,7 @@ public class planet : MonoBehaviour {
 		planet_sr.sprite = randomSkinList[ Random.Range( 0, randomSkinList.Length ) ];
 		// Each activation picks a random skin and a radius in [2.25, 4.75).
 		maxDistance = Random.Range( 2.25f, 4.75f );
+		inner.GetComponent<planetInner>().setRadius( maxDistance );
 	}
 
 

@@ -1,0 +1,3 @@
+public enum gameEn {
+	tut, ready, play, gameOver
+}

@@ -1,0 +1,3 @@
+public enum modeEn {
+	Milkyway, Andromeda, m83, Triangulum, Nebula
+}
