@@ -38,6 +38,7 @@ public static class PoolingSystemExtensions
 	public static void DestroyAPS(this GameObject obj)
 	{
 		if (obj.transform.parent != null && obj.transform.parent.GetComponent<PoolingSystem>() != null) {
+			obj.SetActive(false);
 		} else {
 			Object.Destroy(obj);
 		}

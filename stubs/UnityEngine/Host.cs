@@ -32,13 +32,13 @@ namespace UnityEngine
 						if (c is MonoBehaviour && o.activeInHierarchy) Wake((MonoBehaviour)c);
 		}
 
-		/// <summary>Empties the scene, PlayerPrefs, input and time.</summary>
-		public static void Reset()
+		/// <summary>Empties the scene, input and time, and PlayerPrefs unless they are kept for a new launch.</summary>
+		public static void Reset(bool keepPrefs = false)
 		{
 			foreach (GameObject o in objects.ToArray()) if (o.transform.parent == null) Destroy(o);
 			objects.Clear(); all.Clear(); invokes.Clear(); coroutines.Clear();
 			now = fixedTime = 0; frame = 0;
-			PlayerPrefs.DeleteAll();
+			if (!keepPrefs) PlayerPrefs.DeleteAll();
 			Input.held = Input.up = false; Input.keys.Clear();
 			Application.openedURLs.Clear(); Application.quitRequested = false;
 			AudioListener.pause = false;
