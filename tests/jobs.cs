@@ -305,7 +305,8 @@ public class jobs {
 		PlayerPrefs.SetInt ("bestScore", 250001);
 		scene.click ("bt_mode");
 		Assert.True (tri.bt.interactable);
-		Assert.NotNull (GameObject.Find ("ef_unlock(Clone)"));
+		GameObject ef = GameObject.Find ("ef_unlock(Clone)");
+		Assert.NotNull (ef);
 		Assert.Equal (modeEn.Triangulum, g.modeSt);
 		Assert.Equal ("100%", at<modeList> ("mode_Milkyway").tx_percent.text);
 		Assert.Equal ("bg3", g.bg.sr.sprite.name);
@@ -318,6 +319,8 @@ public class jobs {
 		Assert.Equal (new Vector2 (0, 5), g.stageMapTile [0]);
 		Assert.True (g.bestLine.gameObject.activeSelf);
 		Assert.Equal (1250, g.bestLine.position.y);
+		Host.Run (1.1f);
+		Assert.False (ef.activeInHierarchy);
 	}
 
 	[Fact]
@@ -458,10 +461,7 @@ public class jobs {
 		Host.Reset ();
 		PlayerPrefs.SetInt ("bestScore", 10000 ^ 77);
 		start (keepPrefs: true);
-		run ();
-		ch.transform.position = new Vector3 (0, 500, 0);
-		Host.Frame ();
-		die ();
+		runTo (500);
 		Host.Run (0.6f);
 		Assert.True (g.ui_give5.activeSelf);
 		Assert.True (child (g.ui_ready, "banner_rate").gameObject.activeSelf);
@@ -504,5 +504,151 @@ public class jobs {
 		g.pref_reset ();
 		Assert.False (PlayerPrefs.HasKey ("tut2"));
 		Assert.Equal (0, game.coin);
+	}
+
+	[Fact]
+	public void the_mode_and_shop_grids_lay_out_their_entries () {
+		start ();
+		scene.click ("bt_mode");
+		Host.Frame ();
+		Transform mg = GameObject.Find ("modeGrid").transform;
+		Assert.Equal (Vector3.zero, mg.GetChild (0).localPosition);
+		Assert.Equal (new Vector3 (100, 0, 0), mg.GetChild (1).localPosition);
+		Assert.Equal (new Vector3 (550, 0, 0), mg.GetChild (4).localPosition);
+		Assert.Equal (new Vector3 (700, 0, 0), GameObject.Find ("comingSoon").transform.localPosition);
+		Assert.Equal (new Vector2 (800, 300), ((RectTransform)mg.parent).sizeDelta);
+		scene.click ("bt_shop");
+		Host.Frame ();
+		Transform sg = GameObject.Find ("shopGrid").transform;
+		Assert.Equal (new Vector3 (133, 18, 0), sg.GetChild (0).localPosition);
+		Assert.Equal (new Vector3 (883, 18, 0), sg.GetChild (5).localPosition);
+	}
+
+	[Fact]
+	public void ui_manager_reaches_panels_by_path_and_menu_manager_shows_one_menu () {
+		start ();
+		ui_manager.open ("Quit");
+		Assert.True (ui_manager.isOpen ("Quit"));
+		ui_manager.close ("Quit");
+		Assert.False (g.ui_quit.activeSelf);
+		ui_manager.control_sendMessage ("Ready", "toggle");
+		Assert.False (AudioListener.pause);
+		ui_manager.control_Broadcast ("Ready", "toggle");
+		Assert.True (AudioListener.pause);
+		Assert.True (toggle_rec.option_rec);
+		g.ui_tut.SetActive (true);
+		g.menuManager.setSt (g.ui_result);
+		Assert.False (g.ui_ready.activeSelf);
+		g.menuManager.setAll ();
+		Assert.False (g.ui_tut.activeSelf);
+		Assert.True (g.ui_result.activeSelf);
+	}
+
+	[Fact]
+	public void story_cuts_fade_in_and_lead_on_and_the_small_buttons_do_their_part () {
+		start (tutDone: false);
+		storyCut cut = at<storyCut> ("cut0");
+		Host.Run (0.5f);
+		Assert.InRange (cut.tx.color.r, 0.4f, 0.5f);
+		scene.click ("cut0");
+		Assert.Null (GameObject.Find ("cut0"));
+		Assert.NotNull (GameObject.Find ("cut1"));
+		bt_circleRestart restart = child (g.ui_result, "bt_restart").GetComponent<bt_circleRestart> ();
+		restart.setSpr (1);
+		Assert.Equal ("restart1", restart.img.sprite.name);
+		start ();
+		scene.click ("bt_shop");
+		scene.click ("bt_buyProduct");
+		Assert.NotNull (GameObject.Find ("Panel-Product"));
+	}
+
+	[Fact]
+	public void the_camera_follows_and_walls_turn_take_the_stage_colour_and_sort () {
+		start ();
+		run ();
+		Host.Run (1);
+		Assert.InRange (g.cam.transform.position.y - ch.transform.position.y, 3.5f, 4);
+		Assert.Equal (0, g.cam.transform.position.x);
+		GameObject c = chunk (2);
+		Transform turning = c.transform.GetChild (1);
+		Host.Frame ();
+		float a = turning.localEulerAngles.z;
+		Host.Frame ();
+		Assert.Equal (Mathf.Repeat (a + 1.5f, 360), turning.localEulerAngles.z, 3);
+		Assert.Equal (game.StageColor, turning.GetComponent<SpriteRenderer> ().color);
+		g.cam.GetComponent<cam> ().reset ();
+		Assert.Equal (4, g.cam.transform.position.y);
+		GameObject o = new GameObject ("sorted");
+		o.AddComponent<SpriteRenderer> ().sortingOrder = 4;
+		o.AddComponent<sort> ().sortName = "Front";
+		Host.Frame ();
+		Assert.Equal ("Front", o.GetComponent<Renderer> ().sortingLayerName);
+		Assert.Equal (4, o.GetComponent<Renderer> ().sortingOrder);
+	}
+
+	[Fact]
+	public void a_drawn_circle_outlines_its_collider () {
+		start ();
+		GameObject o = new GameObject ("circle");
+		o.AddComponent<CircleCollider2D> ().radius = 2;
+		drawCircle dc = o.AddComponent<drawCircle> ();
+		dc.collider = o.GetComponent<CircleCollider2D> ();
+		dc.sprite = new GameObject ("sprite").AddComponent<SpriteRenderer> ();
+		dc.isDrawStyle = true;
+		dc.setup ();
+		dc.reset ();
+		LineRenderer line = o.GetComponent<LineRenderer> ();
+		Assert.False (dc.sprite.enabled);
+		Assert.Equal (21, line.positions.Length);
+		Assert.Equal (2, line.positions [0].x, 4);
+		Assert.Equal (2, line.positions [5].y, 4);
+		Assert.Equal (2, line.positions [20].x, 4);
+		dc.warning ();
+		Assert.Equal (new Color (1, 1, 0, 0.7f), line.startColor);
+	}
+
+	[Fact]
+	public void effects_flash_twinkle_burn_and_play_the_death () {
+		start ();
+		run ();
+		SpriteRenderer skin = g.charManager.skins [1].GetComponent<SpriteRenderer> ();
+		ch.damage (5, false);
+		Host.Frame ();
+		Assert.Equal (new Color (1, 0, 0, 1), skin.color);
+		Host.Run (0.3f);
+		Assert.Equal (Color.white, skin.color);
+		ch.airTimer = 99.5f;
+		Host.Run (0.2f);
+		SpriteRenderer bar = GameObject.Find ("feverBar").GetComponent<SpriteRenderer> ();
+		Color before = bar.color;
+		Host.Run (0.1f);
+		Assert.NotEqual (before, bar.color);
+		GameObject f = new GameObject ("fire");
+		ef_fire fire = f.AddComponent<ef_fire> ();
+		fire.ef_sr = f.AddComponent<SpriteRenderer> ();
+		fire.efTimer = 0.2f;
+		Host.Frame ();
+		Host.Frame ();
+		Assert.True (fire.ef_sr.enabled);
+		Host.Run (0.3f);
+		Assert.False (fire.ef_sr.enabled);
+		Host.Run (3);
+		die ();
+		Assert.True (ch.ef_death.activeSelf);
+		Assert.True (ch.ef_death.GetComponent<ParticleSystem> ().isPlaying);
+		Assert.Equal (ch.transform.position, ch.ef_death.transform.position);
+	}
+
+	[Fact]
+	public void the_eraser_returns_pooled_objects_below_the_camera_and_leaves_others () {
+		start ();
+		run ();
+		GameObject er = GameObject.Find ("eraser");
+		GameObject coin = pooled ("coin", ch.transform.position);
+		Host.Contact (er, coin);
+		Assert.False (coin.activeSelf);
+		GameObject w = child (chunk (0), "wall").gameObject;
+		Host.Contact (er, w);
+		Assert.True (w.activeInHierarchy);
 	}
 }

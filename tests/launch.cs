@@ -35,6 +35,14 @@ public static class launch {
 		Host.Frame ();
 	}
 
+	/// <summary>A run that climbs to height y and ends there.</summary>
+	public static void runTo (float y) {
+		run ();
+		ch.transform.position = new Vector3 (0, y, 0);
+		Host.Frame ();
+		die ();
+	}
+
 	public static void die () {
 		ch.airTimer = 0;
 		Host.Frame ();
