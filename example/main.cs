@@ -21,7 +21,7 @@ while (!Application.quitRequested && (line = Console.ReadLine ()) != null) {
 		case "release": Host.Release (); Host.Frame (); break;
 		case "key": Host.Press (Enum.Parse<KeyCode> (w [1])); Host.Frame (); break;
 		case "pause": Host.Pause (true); Host.Pause (false); Host.Frame (); break;
-		case "click": if (!scene.click (w [1])) error = "no active button " + w [1]; Host.Frame (); break;
+		case "click": if (!scene.click (w [1])) error = "no active, interactable button " + w [1]; Host.Frame (); break;
 		case "hit": if (!scene.hit (w [1])) error = "nothing active named " + w [1]; Host.Frame (); break;
 		default: error = "commands: wait S, touch X Y, release, key Escape, pause, click NAME, hit NAME"; break;
 		}

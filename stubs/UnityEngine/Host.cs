@@ -169,13 +169,15 @@ namespace UnityEngine
 
 		internal static void Disable(MonoBehaviour mb)
 		{
-			coroutines.RemoveAll(c => c.owner == mb);
 			if (!mb.live) return;
 			mb.live = false;
 			Call(mb, "OnDisable");
 		}
 
-		/// <summary>An object became active or inactive in the hierarchy, with the children active themselves.</summary>
+		/// <summary>
+		/// An object became active or inactive in the hierarchy, with the children active themselves;
+		/// deactivation also stops their coroutines.
+		/// </summary>
 		internal static void Activation(GameObject o, bool on)
 		{
 			if (loading) return;
@@ -183,7 +185,7 @@ namespace UnityEngine
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb == null) continue;
-				if (!on) Disable(mb);
+				if (!on) { Disable(mb); coroutines.RemoveAll(c => c.owner == mb); }
 				else if (o.activeInHierarchy) Wake(mb);
 			}
 			foreach (Transform t in o.transform.children.ToArray())
@@ -248,7 +250,7 @@ namespace UnityEngine
 				bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute)) || (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
