@@ -608,15 +608,17 @@ public class jobs {
 	}
 
 	[Fact]
-	public void effects_flash_twinkle_burn_and_play_the_death () {
+	public void effects_flash_shake_twinkle_burn_and_play_the_death () {
 		start ();
 		run ();
 		SpriteRenderer skin = g.charManager.skins [1].GetComponent<SpriteRenderer> ();
 		ch.damage (5, false);
 		Host.Frame ();
 		Assert.Equal (new Color (1, 0, 0, 1), skin.color);
+		Assert.NotEqual (0, g.cam.transform.position.x);
 		Host.Run (0.3f);
 		Assert.Equal (Color.white, skin.color);
+		Assert.Equal (0, g.cam.transform.position.x);
 		ch.airTimer = 99.5f;
 		Host.Run (0.2f);
 		SpriteRenderer bar = GameObject.Find ("feverBar").GetComponent<SpriteRenderer> ();
