@@ -65,7 +65,6 @@ namespace UnityEngine
 				}
 			}
 			Time.deltaTime = 1f / 60;
-			Time.time = (float)now;
 			foreach (MonoBehaviour mb in Live()) if (mb.live && mb.started) Call(mb, "Update");
 			foreach (var i in invokes.FindAll(x => x.Item3 <= now + 1e-6))
 			{
@@ -213,7 +212,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Copies a whole tree with its components' fields; references inside it point to the copy.</summary>
-		internal static GameObject Clone(GameObject original, Tuple<Vector3, Quaternion> place)
+		internal static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			bool was = loading;
@@ -222,7 +221,8 @@ namespace UnityEngine
 			foreach (var pair in map)
 				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			copy.name = original.name + "(Clone)";
-			if (place != null) { copy.transform.position = place.Item1; copy.transform.rotation = place.Item2; }
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			loading = was;
 			copy._active = false;
 			copy.SetActive(true);

@@ -62,8 +62,6 @@ namespace UnityEngine
 			return Euler(0, 0, (Mathf.Atan2(to.y, to.x) - Mathf.Atan2(from.y, from.x)) * Mathf.Rad2Deg);
 		}
 		internal float angle { get { return Mathf.Repeat(Mathf.Atan2(z, w) * 2 * Mathf.Rad2Deg, 360); } }
-		public Vector3 eulerAngles { get { return new Vector3(0, 0, angle); } }
-		public static Vector3 operator *(Quaternion q, Vector3 v) { return Mathf.Rotate(q.angle, v); }
 	}
 
 	public struct Color

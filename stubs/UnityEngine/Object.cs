@@ -14,11 +14,9 @@ namespace UnityEngine
 		/// <summary>Deactivates the object and its children and takes it out of the scene.</summary>
 		public static void Destroy(Object obj) { Host.Destroy(((GameObject)obj)); }
 
-		public static Object Instantiate(Object original) { return Host.Clone((GameObject)original, null); }
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			return Host.Clone((GameObject)original, Tuple.Create(position, rotation));
+			return Host.Clone((GameObject)original, position, rotation);
 		}
 	}
 

@@ -56,7 +56,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime = 1f / 60, fixedDeltaTime = 0.02f, time;
+		public static float deltaTime = 1f / 60, fixedDeltaTime = 0.02f;
 	}
 
 	/// <summary>OpenURL and Quit are recorded, not acted on.</summary>
