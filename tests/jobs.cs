@@ -430,24 +430,19 @@ public class jobs {
 	[Fact]
 	public void the_back_key_opens_quit_or_pause_and_clicks_a_popups_button () {
 		start ();
-		Host.Press (KeyCode.Escape);
-		Host.Frame ();
+		back ();
 		Assert.True (g.ui_quit.activeSelf);
-		Host.Press (KeyCode.Escape);
-		Host.Frame ();
+		back ();
 		Assert.False (g.ui_quit.activeSelf);
 		run ();
-		Host.Press (KeyCode.Escape);
-		Host.Frame ();
+		back ();
 		Assert.True (g.ui_pauseOpen.activeSelf);
-		Host.Press (KeyCode.Escape);
-		Host.Frame ();
+		back ();
 		Assert.False (g.ui_pauseOpen.activeSelf);
 		Host.Pause (true);
 		Assert.True (g.ui_pauseOpen.activeSelf);
 		start ();
-		Host.Press (KeyCode.Escape);
-		Host.Frame ();
+		back ();
 		scene.click ("bt_quitYes");
 		Assert.True (Application.quitRequested);
 	}

@@ -43,6 +43,12 @@ public static class launch {
 		die ();
 	}
 
+	/// <summary>The back key, pressed for one frame.</summary>
+	public static void back () {
+		Host.Press (KeyCode.Escape);
+		Host.Frame ();
+	}
+
 	public static void die () {
 		ch.airTimer = 0;
 		Host.Frame ();
