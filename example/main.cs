@@ -23,7 +23,8 @@ while (!Application.quitRequested && (line = Console.ReadLine ()) != null) {
 		case "pause": Host.Pause (true); Host.Pause (false); Host.Frame (); break;
 		case "click": if (!scene.click (w [1])) error = "no active, interactable button " + w [1]; Host.Frame (); break;
 		case "hit": if (!scene.hit (w [1])) error = "nothing active named " + w [1]; Host.Frame (); break;
-		default: error = "commands: wait S, touch X Y, release, key Escape, pause, click NAME, hit NAME"; break;
+		case "show": Console.WriteLine (scene.show (w [1]) ?? "nothing active named " + w [1]); break;
+		default: error = "commands: wait S, touch X Y, release, key Escape, pause, click NAME, hit NAME, show NAME"; break;
 		}
 	} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) {
 		error = "bad command: " + line;

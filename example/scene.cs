@@ -243,6 +243,7 @@ public class scene {
 		bt_circleRestart circleRestart = restart.gameObject.AddComponent<bt_circleRestart> ();
 		circleRestart.img = restart.GetComponent<Image> ();
 		circleRestart.spr = sprites ("restart", 2);
+		circleRestart.img.sprite = circleRestart.spr [0];
 		GameObject shareObj = obj ("bt_shareVideo", result.transform, 0, 0);
 		bt_shareVideo share = shareObj.AddComponent<bt_shareVideo> ();
 		share.img_this = shareObj.AddComponent<Image> ();
@@ -516,6 +517,23 @@ public class scene {
 		if (g == null) return false;
 		Host.Contact (craft.gameObject, g);
 		return true;
+	}
+
+	/// <summary>"NAME:" and what the active object NAME and the active objects under it show (texts and sprites), or null if it is not active.</summary>
+	public static string show(string name){
+		GameObject g = GameObject.Find (name);
+		return g == null ? null : name + ":" + shows (g.transform);
+	}
+
+	static string shows(Transform t){
+		if (!t.gameObject.activeSelf) return "";
+		Text tx = t.GetComponent<Text> ();
+		Image img = t.GetComponent<Image> ();
+		SpriteRenderer sr = t.GetComponent<SpriteRenderer> ();
+		Sprite sp = img != null ? img.sprite : sr != null ? sr.sprite : null;
+		string s = tx != null ? " " + t.name + "=\"" + tx.text + "\"" : sp != null ? " " + t.name + "=[" + sp.name + "]" : "";
+		for (int i = 0; i < t.childCount; i++) s += shows (t.GetChild (i));
+		return s;
 	}
 
 	/// <summary>Game state, open panels, score text, coins, air and fever.</summary>

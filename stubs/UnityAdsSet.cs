@@ -25,6 +25,7 @@ public class UnityAdsSet : MonoBehaviour
 	{
 		if (isReady) {
 			isReady = false;
+			print("rewarded ad shown");
 			target.getReward();
 		}
 	}

@@ -22,6 +22,7 @@ public class ad_manager : MonoBehaviour
 		if (loaded) {
 			loaded = false;
 			shown++;
+			print("interstitial ad shown");
 		}
 	}
 }

@@ -44,12 +44,16 @@ namespace UnityEngine
 			AudioListener.pause = false;
 		}
 
-		/// <summary>One frame of 1/60 s: Start, the fixed steps with the bodies' motion, Update, Invoke, coroutines.</summary>
+		/// <summary>One frame of 1/60 s: Start (also of what another Start enabled), the fixed steps with the bodies' motion, Update, Invoke, coroutines.</summary>
 		public static void Frame()
 		{
 			frame++;
-			foreach (MonoBehaviour mb in Live())
-				if (!mb.started && mb.live) { mb.started = true; Call(mb, "Start"); }
+			for (bool again = true; again; )
+			{
+				again = false;
+				foreach (MonoBehaviour mb in Live())
+					if (!mb.started && mb.live) { mb.started = again = true; Call(mb, "Start"); }
+			}
 			now += 1.0 / 60;
 			while (fixedTime + Time.fixedDeltaTime <= now + 1e-6)
 			{

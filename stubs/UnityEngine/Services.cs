@@ -59,7 +59,7 @@ namespace UnityEngine
 		public static float deltaTime = 1f / 60, fixedDeltaTime = 0.02f;
 	}
 
-	/// <summary>OpenURL and Quit are recorded, not acted on.</summary>
+	/// <summary>OpenURL and Quit are recorded, not acted on; an opened address is also written to standard error.</summary>
 	public static class Application
 	{
 		public static string bundleIdentifier = "";
@@ -67,7 +67,7 @@ namespace UnityEngine
 		public static int targetFrameRate;
 		public static List<string> openedURLs = new List<string>();
 		public static bool quitRequested;
-		public static void OpenURL(string url) { openedURLs.Add(url); }
+		public static void OpenURL(string url) { openedURLs.Add(url); Console.Error.WriteLine("OpenURL " + url); }
 		public static void Quit() { quitRequested = true; }
 	}
 
