@@ -43,6 +43,7 @@ public class scene {
 		for (int i = 0; i < 6; i++) {
 			chars.skins [i] = obj ("char" + i, ch.transform, 0, 0);
 			skinSr [i] = chars.skins [i].AddComponent<SpriteRenderer> ();
+			skinSr [i].sprite = new Sprite { name = "char" + i };
 			chars.skins [i].SetActive (i == 1);
 		}
 		craft.ef_damage = ch.AddComponent<ef_damage> ();
@@ -55,6 +56,8 @@ public class scene {
 		craft.sound_fever = obj ("sound_fever", ch.transform, 0, 0).AddComponent<AudioSource> ();
 		craft.sound_heal = obj ("sound_heal", ch.transform, 0, 0).AddComponent<AudioSource> ();
 		trace.target = ch.transform;
+		GameObject fire = obj ("ef_fire", ch.transform, 0, -0.4f);
+		fire.AddComponent<ef_fire> ().ef_sr = fire.AddComponent<SpriteRenderer> ();
 
 		GameObject death = obj ("ef_death", null, 0, 0);
 		death.AddComponent<ef_death> ().pt = death.AddComponent<ParticleSystem> ();
@@ -79,6 +82,8 @@ public class scene {
 		feverBar fb = bar.AddComponent<feverBar> ();
 		fb.ch = craft;
 		fb.sr = bar.AddComponent<SpriteRenderer> ();
+		fb.sr.sortingOrder = 2;
+		bar.AddComponent<sort> ().sortName = "Front";
 		fb.ef = bar.AddComponent<ef_colorTwinkle> ();
 		fb.ef.targetSprite = new[] { fb.sr };
 		fb.ef.targetTextmesh = new TextMesh[0];
@@ -228,7 +233,14 @@ public class scene {
 		free.unityAd = freeObj.AddComponent<UnityAdsSet> ();
 		free.unityAd.target = free;
 		link ("bt_link", ready.transform, "https://example.com/more");
-		link ("banner_rate", ready.transform, "https://example.com/rate").AddComponent<banner_rate> ();
+		GameObject banner = link ("banner_rate", ready.transform, "https://example.com/rate");
+		banner.AddComponent<banner_rate> ();
+		banner.GetComponent<Button> ().onClick.AddListener (() => PlayerPrefs.SetInt ("banner_rate", 1));
+		button ("bt_tut", ready.transform, game.tut_start);
+		button ("bt_testCoin", ready.transform, game.test_coin);
+		button ("bt_prefReset", ready.transform, game.pref_reset);
+		button ("bt_startStage", ready.transform, () => game.setStartStage (2));
+		button ("bt_loadMode", ready.transform, game.loadMode);
 
 		GameObject inGame = panel ("InGame", ui);
 		Text scoreText = text ("tx_score", inGame.transform, "");
@@ -255,14 +267,25 @@ public class scene {
 		button ("bt_quitYes", quit.transform, game.quit);
 		escapeButton ("bt_quitNo", quit.transform, () => quit.SetActive (false));
 		GameObject give5 = panel ("Give5", ui);
-		link ("bt_rate", give5.transform, "https://example.com/rate").GetComponent<Button> ().onClick.AddListener (() => give5.SetActive (false));
+		link ("bt_rate", give5.transform, "https://example.com/rate").GetComponent<Button> ().onClick.AddListener (() => {
+			PlayerPrefs.SetInt ("banner_rate", 1);
+			give5.SetActive (false);
+		});
 		escapeButton ("bt_give5Close", give5.transform, () => give5.SetActive (false));
 		GameObject testPlay = panel ("TestPlay", ui);
 		escapeButton ("bt_testPlayClose", testPlay.transform, () => testPlay.SetActive (false));
-		GameObject pauseOpen = panel ("Pause", ui);
-		GameObject pauseClose = panel ("PauseClose", ui);
+		// The accepted offer lends the dearest craft for one run; game.checkBonusPlay gives back craft 1.
+		button ("bt_testPlayYes", testPlay.transform, () => {
+			chars.setCharacter (5);
+			game.bl_bonusMode = 1;
+			testPlay.SetActive (false);
+		});
+		// The pause panels sit in the run's panel; the pause button is shown until the run is paused.
+		GameObject pauseOpen = panel ("Pause", inGame.transform);
+		GameObject pauseClose = obj ("Panel-PauseClose", inGame.transform, 0, 0);
+		pauseMenu.currentMenu = pauseClose;
 		escapeButton ("bt_resume", pauseOpen.transform, () => pauseMenu.setSt (pauseClose));
-		button ("bt_pause", inGame.transform, () => pauseMenu.setSt (pauseOpen));
+		button ("bt_pause", pauseClose.transform, () => pauseMenu.setSt (pauseOpen));
 
 		GameObject notice = panel ("StageNotice", ui);
 		stageNotice sn = notice.AddComponent<stageNotice> ();

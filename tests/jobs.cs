@@ -428,19 +428,25 @@ public class jobs {
 	}
 
 	[Fact]
-	public void the_back_key_opens_quit_or_pause_and_clicks_a_popups_button () {
+	public void the_back_key_and_the_pause_button_open_quit_or_pause_and_the_key_clicks_a_popups_button () {
 		start ();
 		back ();
 		Assert.True (g.ui_quit.activeSelf);
 		back ();
 		Assert.False (g.ui_quit.activeSelf);
 		run ();
-		back ();
-		Assert.True (g.ui_pauseOpen.activeSelf);
+		scene.click ("bt_pause");
+		Assert.False (g.ui_pauseClose.activeSelf);
 		back ();
 		Assert.False (g.ui_pauseOpen.activeSelf);
+		back ();
+		Assert.True (g.ui_pauseOpen.activeSelf);
+		back ();
 		Host.Pause (true);
 		Assert.True (g.ui_pauseOpen.activeSelf);
+		die ();
+		scene.click ("bt_restart");
+		Assert.False (g.ui_pauseOpen.activeInHierarchy || g.ui_pauseClose.activeInHierarchy);
 		start ();
 		back ();
 		scene.click ("bt_quitYes");
@@ -460,13 +466,15 @@ public class jobs {
 		Host.Run (0.6f);
 		Assert.True (g.ui_give5.activeSelf);
 		Assert.True (child (g.ui_ready, "banner_rate").gameObject.activeSelf);
-		PlayerPrefs.SetInt ("banner_rate", 1);
+		scene.click ("bt_rate");
+		Assert.False (g.ui_give5.activeSelf);
+		Assert.Equal ("https://example.com/rate", Application.openedURLs.Last ());
 		start (keepPrefs: true);
 		Assert.False (child (g.ui_ready, "banner_rate").gameObject.activeSelf);
 	}
 
 	[Fact]
-	public void the_test_play_offer_appears_once_enough_play_time_has_built_up () {
+	public void the_test_play_offer_appears_once_enough_play_time_has_built_up_and_lends_a_craft_for_one_run () {
 		start ();
 		g.bonusTimer = 1;
 		run ();
@@ -482,21 +490,31 @@ public class jobs {
 		Host.Run (0.3f);
 		Assert.True (g.ui_testPlay.activeSelf);
 		Assert.Equal (g.playTimer + 80, g.bonusTimer, 3);
+		scene.click ("bt_testPlayYes");
+		Assert.False (g.ui_testPlay.activeSelf);
+		run ();
+		Assert.True (g.charManager.skins [5].activeSelf);
+		die ();
+		scene.click ("bt_restart");
+		Host.Run (0.3f);
+		Assert.True (g.charManager.skins [1].activeSelf);
+		Assert.Equal (1, PlayerPrefs.GetInt ("selectChar"));
+		Assert.Equal (0, g.bl_bonusMode);
 	}
 
 	[Fact]
 	public void the_games_helper_buttons_give_coins_reset_prefs_set_the_stage_and_replay_the_tutorial () {
 		start ();
-		g.test_coin ();
+		scene.click ("bt_testCoin");
 		Assert.Equal (500, game.coin);
-		g.setStartStage (2);
-		g.loadMode ();
+		scene.click ("bt_startStage");
+		scene.click ("bt_loadMode");
 		Assert.Equal (gameEn.ready, g.gameSt);
 		Assert.Equal ("3", g.pop_stageNotice.GetComponent<stageNotice> ().tx_stage.text);
-		g.tut_start ();
+		scene.click ("bt_prefReset");
+		scene.click ("bt_tut");
 		Assert.Equal (gameEn.tut, g.gameSt);
 		Assert.True (g.ui_tut.activeSelf);
-		g.pref_reset ();
 		Assert.False (PlayerPrefs.HasKey ("tut2"));
 		Assert.Equal (0, game.coin);
 	}
@@ -573,12 +591,9 @@ public class jobs {
 		Assert.Equal (game.StageColor, turning.GetComponent<SpriteRenderer> ().color);
 		g.cam.GetComponent<cam> ().reset ();
 		Assert.Equal (4, g.cam.transform.position.y);
-		GameObject o = new GameObject ("sorted");
-		o.AddComponent<SpriteRenderer> ().sortingOrder = 4;
-		o.AddComponent<sort> ().sortName = "Front";
-		Host.Frame ();
-		Assert.Equal ("Front", o.GetComponent<Renderer> ().sortingLayerName);
-		Assert.Equal (4, o.GetComponent<Renderer> ().sortingOrder);
+		Renderer bar = at<Renderer> ("feverBar");
+		Assert.Equal ("Front", bar.sortingLayerName);
+		Assert.Equal (2, bar.sortingOrder);
 	}
 
 	[Fact]
@@ -620,11 +635,9 @@ public class jobs {
 		Color before = bar.color;
 		Host.Run (0.1f);
 		Assert.NotEqual (before, bar.color);
-		GameObject f = new GameObject ("fire");
-		ef_fire fire = f.AddComponent<ef_fire> ();
-		fire.ef_sr = f.AddComponent<SpriteRenderer> ();
+		ef_fire fire = at<ef_fire> ("ef_fire");
+		Assert.False (fire.ef_sr.enabled);
 		fire.efTimer = 0.2f;
-		Host.Frame ();
 		Host.Frame ();
 		Assert.True (fire.ef_sr.enabled);
 		Host.Run (0.3f);
