@@ -235,7 +235,9 @@ public class scene {
 		link ("bt_link", ready.transform, "https://example.com/more");
 		GameObject banner = link ("banner_rate", ready.transform, "https://example.com/rate");
 		banner.AddComponent<banner_rate> ();
-		banner.GetComponent<Button> ().onClick.AddListener (() => PlayerPrefs.SetInt ("banner_rate", 1));
+		// Going to rate (the banner or the popup's bt_rate) stores "banner_rate": the popup is not offered again and the banner hides from the next launch.
+		UnityAction rated = () => PlayerPrefs.SetInt ("banner_rate", 1);
+		banner.GetComponent<Button> ().onClick.AddListener (rated);
 		button ("bt_tut", ready.transform, game.tut_start);
 		button ("bt_testCoin", ready.transform, game.test_coin);
 		button ("bt_prefReset", ready.transform, game.pref_reset);
@@ -267,10 +269,9 @@ public class scene {
 		button ("bt_quitYes", quit.transform, game.quit);
 		escapeButton ("bt_quitNo", quit.transform, () => quit.SetActive (false));
 		GameObject give5 = panel ("Give5", ui);
-		link ("bt_rate", give5.transform, "https://example.com/rate").GetComponent<Button> ().onClick.AddListener (() => {
-			PlayerPrefs.SetInt ("banner_rate", 1);
-			give5.SetActive (false);
-		});
+		Button rate = link ("bt_rate", give5.transform, "https://example.com/rate").GetComponent<Button> ();
+		rate.onClick.AddListener (rated);
+		rate.onClick.AddListener (() => give5.SetActive (false));
 		escapeButton ("bt_give5Close", give5.transform, () => give5.SetActive (false));
 		GameObject testPlay = panel ("TestPlay", ui);
 		escapeButton ("bt_testPlayClose", testPlay.transform, () => testPlay.SetActive (false));

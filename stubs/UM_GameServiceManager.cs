@@ -24,6 +24,6 @@ public class UM_GameServiceManager
 
 	public void UnlockAchievement(string id)
 	{
-		if (achievements.Add(id)) System.Console.Error.WriteLine("achievement " + id);
+		if (achievements.Add(id)) UnityEngine.MonoBehaviour.print("achievement " + id);
 	}
 }

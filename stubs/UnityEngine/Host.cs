@@ -134,10 +134,10 @@ namespace UnityEngine
 			}
 		}
 
-		static void Send(GameObject o, string method, object arg)
+		internal static void Send(GameObject o, string method, params object[] args)
 		{
 			foreach (Component c in o.components.ToArray())
-				if (c is MonoBehaviour) Call((MonoBehaviour)c, method, arg);
+				if (c is MonoBehaviour) Call((MonoBehaviour)c, method, args);
 		}
 
 		static MonoBehaviour[] Live()

@@ -71,11 +71,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SendMessage(string method)
-		{
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour) Host.Call((MonoBehaviour)c, method);
-		}
+		public void SendMessage(string method) { Host.Send(this, method); }
 
 		public void BroadcastMessage(string method)
 		{

@@ -67,7 +67,7 @@ namespace UnityEngine
 		public static int targetFrameRate;
 		public static List<string> openedURLs = new List<string>();
 		public static bool quitRequested;
-		public static void OpenURL(string url) { openedURLs.Add(url); Console.Error.WriteLine("OpenURL " + url); }
+		public static void OpenURL(string url) { openedURLs.Add(url); MonoBehaviour.print("OpenURL " + url); }
 		public static void Quit() { quitRequested = true; }
 	}
 
