@@ -254,6 +254,7 @@ public class game : MonoBehaviour
 				ad_manager.instance.showInterstitialAd();
 
 				partPlayTimer = 0;
+				score = 0;
 				// Runs after the state is set, so checkBonusPlay sees the bl_bonusMode left by the
 				// previous run.
 				Invoke("checkBonusPlay",0.2f);
@@ -686,7 +687,7 @@ public class game : MonoBehaviour
 	public void makeWall(float ty) {
 		// The +1 makes the stage's tile range inclusive at both ends. The wall is mirrored half
 		// the time.
-		GameObject obj = Instantiate (wall_pf [Random.Range (Mathf.FloorToInt (stageMapTile [currentStage].x), Mathf.FloorToInt (stageMapTile [currentStage].y + 1))], new Vector3 (0f, ty, 0f), new Quaternion (0, 0, 0, 0)) as GameObject;
+		GameObject obj = Instantiate (wall_pf [Random.Range (Mathf.FloorToInt (stageMapTile [currentStage].x), Mathf.FloorToInt (stageMapTile [currentStage].y + 1))], new Vector3 (0f, ty, 0f), Quaternion.identity) as GameObject;
 		
 		if( Random.Range(0,2).Equals(0)) {
 			obj.transform.localScale = new Vector3(-1,1,1);

@@ -41,6 +41,7 @@ public class planet : MonoBehaviour {
 			}
 
 			if( cpower_gbj < 0 ) { cpower_gbj = 0; }
+			col_gbj.GetComponent<Rigidbody2D>().AddForce( norm * cpower_gbj * power );
 
 			// Within the last 1 unit of the radius the circle switches to its warning look.
 			if( distance > maxDistance - 1 ){

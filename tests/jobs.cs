@@ -101,6 +101,9 @@ public class jobs {
 		start ();
 		run ();
 		Host.Run (3);
+		// Past 50000 points, so the run ends in stage 2.
+		ch.transform.position += new Vector3 (0, 300, 0);
+		Host.Frame ();
 		die ();
 		Assert.NotEmpty (GameObject.FindGameObjectsWithTag ("map"));
 		Assert.True (scene.click ("bt_restart"));
@@ -110,6 +113,10 @@ public class jobs {
 		Assert.Equal (Vector3.zero, ch.transform.position);
 		Assert.Equal (ctrlEn.rot, ch.ctrlSt);
 		Assert.Equal (1, ad_manager.instance.shown);
+		// The ready screen stays on the first stage.
+		Host.Frame ();
+		Assert.Equal (0, g.score);
+		Assert.Equal (g.stageColorList [0], game.StageColor);
 	}
 
 	[Fact]
@@ -155,9 +162,12 @@ public class jobs {
 		Assert.Equal ((r - 0.03f) * 0.5f, dc.sprite.transform.localScale.x, 4);
 		Assert.Equal (new Color (0.5f, 1, 0.3f, 0.7f), dc.sprite.color);
 		ch.transform.position = p.transform.position + new Vector3 (r - 0.5f, 0, 0);
+		Rigidbody2D rb = ch.GetComponent<Rigidbody2D> ();
+		float vx = rb.velocity.x;
 		Host.Contact (ch.gameObject, p);
 		Assert.Equal (new Color (1, 1, 0, 0.7f), dc.sprite.color);
-		Rigidbody2D rb = ch.GetComponent<Rigidbody2D> ();
+		// The field pulls the craft back toward the centre.
+		Assert.True (rb.velocity.x < vx);
 		rb.velocity = new Vector2 (0, 2);
 		Host.Contact (ch.gameObject, inner);
 		Assert.Equal (1.6f, rb.velocity.y, 4);

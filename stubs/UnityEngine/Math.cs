@@ -46,7 +46,7 @@ namespace UnityEngine
 		public override string ToString() { return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")"; }
 	}
 
-	/// <summary>A rotation about z only; the zero quaternion reads as identity.</summary>
+	/// <summary>A rotation about z only.</summary>
 	public struct Quaternion
 	{
 		public float x, y, z, w;
