@@ -5,8 +5,7 @@ public class bt_link : MonoBehaviour {
 	public string url_android;
 
 	public void urlOpen(){
-		string url;
-		url = url_android;
+		string url = url_android;
 
 		// The link is logged as an analytics event before it opens.
 		GoogleAnalytics.Client.CreateHit (GoogleAnalyticsHitType.EVENT);

@@ -182,9 +182,8 @@ public class character : MonoBehaviour
                     // 벽 튕기는 공식
                     ContactPoint2D contact = coll.contacts[0];
 
-                    Vector3 reflectDir = Vector3.zero;
                     Vector3 shipMoveDir = transform.TransformDirection(Vector3.up);
-                    reflectDir = Vector3.Reflect(shipMoveDir, contact.normal);
+                    Vector3 reflectDir = Vector3.Reflect(shipMoveDir, contact.normal);
 
                     // Faces the craft along the reflected direction, because its forward axis is
                     // local up.
@@ -220,16 +219,11 @@ public class character : MonoBehaviour
         {
             gravityTimer = 0.05f;
 
-            float healAmount = 0.45f;
-
-            if (healAmount > 0f)
+            if (!ctrlSt.Equals(ctrlEn.dead))
             {
-                if (!ctrlSt.Equals(ctrlEn.dead))
-                {
-                    // This runs on each physics step the craft stays in the planet trigger; at a
-                    // 0.02 s step that is 22.5 air per second.
-                    airTimer += healAmount;
-                }
+                // This runs on each physics step the craft stays in the planet trigger; at a
+                // 0.02 s step that is 22.5 air per second.
+                airTimer += 0.45f;
             }
             // Keeps the heal effect running 0.1 s after the last planet contact.
             healTimer = healTime;
@@ -328,7 +322,7 @@ public class character : MonoBehaviour
                 sound_heal.Play();
             }
             sound_heal.loop = true;
-            healTimer -= Time.fixedDeltaTime; ;
+            healTimer -= Time.fixedDeltaTime;
         }
         else
         {

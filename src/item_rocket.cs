@@ -6,7 +6,6 @@ public class item_rocket : MonoBehaviour {
 
 	void OnTriggerEnter2D ( Collider2D coll ){
 		GameObject other = coll.gameObject;
-		float otherDistance = Vector2.Distance(transform.position, other.transform.position);
 
 		// Only the "char" tag triggers pickup. It starts fever and returns the rocket to the pool.
 		if(other.CompareTag("char")){

@@ -60,7 +60,6 @@ public class planet : MonoBehaviour {
 
 	void OnTriggerExit2D(Collider2D coll) {
 		GameObject col_gbj = coll.gameObject;
-		float distance = Vector2.Distance(transform.position,col_gbj.transform.position);
 
 		if( col_gbj.CompareTag("char") ){
 			circle.off( );

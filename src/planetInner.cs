@@ -12,7 +12,6 @@ public class planetInner : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D coll){
 		GameObject col_gbj = coll.gameObject;
-		float distance = Vector2.Distance(transform.position,col_gbj.transform.position);
 
 		if( col_gbj.CompareTag("char") ){
 			character = col_gbj;
