@@ -61,7 +61,7 @@ public class drawCircle : MonoBehaviour {
         else
         {
             // Sprite scale is half the collider radius, so radius 4 gives scale 2.
-            sprite.gameObject.transform.localScale = Vector3.one * colRadius * 0.5f;
+            sprite.transform.localScale = Vector3.one * colRadius * 0.5f;
         }
     }
 

@@ -75,7 +75,7 @@ public class enemy2 : MonoBehaviour
     void Start()
     {
         // Requires a parent. A mirrored parent (negative x scale) flips the horizontal direction.
-        if (transform.parent.transform.localScale.x < 0f)
+        if (transform.parent.localScale.x < 0f)
         {
             moveDir = new Vector2(-moveDir.x, moveDir.y);
         }

@@ -380,8 +380,8 @@ public class game : MonoBehaviour
 					}
 					bestScore = score;
 					// bestScoreY has a single key shared by all modes.
-					bestScoreY = Mathf.CeilToInt(character_ch.gameObject.transform.position.y);
-					SA.Pattern.Singleton< UM_GameServiceManager >.instance.SubmitScore( "lb"+_modeSt.ToString(), (long)score);
+					bestScoreY = Mathf.CeilToInt(character_ch.transform.position.y);
+					SA.Pattern.Singleton< UM_GameServiceManager >.instance.SubmitScore( "lb"+_modeSt.ToString(), score);
 					print("saveScoreToLeaderBoard - "+"lb"+_modeSt.ToString());
 
 				}
@@ -470,7 +470,7 @@ public class game : MonoBehaviour
 			_coin = value ^ 77;
 			PlayerPrefs.SetInt("coin", _coin);
 
-			coin_tx.text = (value).ToString();
+			coin_tx.text = value.ToString();
 		}
 		get {
 			if (PlayerPrefs.HasKey ("coin")) {
@@ -565,7 +565,7 @@ public class game : MonoBehaviour
 		if(Input.GetMouseButton(0) && gameSt == gameEn.ready && pauseSt == pauseEn.play){
 
 			// Only touches in the lower 35% of the screen start a run.
-			if(Input.mousePosition.y < (Screen.height)*0.35f){
+			if(Input.mousePosition.y < Screen.height*0.35f){
 				gameSt = gameEn.play;
 			}
 
@@ -583,7 +583,7 @@ public class game : MonoBehaviour
 		}
 
 		// 250000 points counts as 100%. For example, 125000 shows "50% 125000".
-		score_tx.text = (Mathf.Floor(score/250000f*100)).ToString()+"% "+ score.ToString();
+		score_tx.text = Mathf.Floor(score/250000f*100).ToString()+"% "+ score.ToString();
 
 		if(cam.transform.position.y-1 > makeTarget) {
 			makeTarget += Random.Range(makeSpace - makeSpaceRandom*0.5f, makeSpace + makeSpaceRandom*0.5f); 

@@ -10,7 +10,7 @@ public class item_rocket : MonoBehaviour {
 		// Only the "char" tag triggers pickup. It starts fever and returns the rocket to the pool.
 		if(other.CompareTag("char")){
 			other.GetComponent<character>().feverBl = true;
-			this.gameObject.DestroyAPS();
+			gameObject.DestroyAPS();
 		}
 
 	}

@@ -26,7 +26,7 @@ public class modeList : MonoBehaviour {
 
 	void OnEnable(){
 		bt.interactable = false;
-		if (needKey == (string.Empty)) {
+		if (needKey == string.Empty) {
 			bt.interactable = true;
 			unlock ();
 		} else {

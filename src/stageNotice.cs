@@ -100,7 +100,7 @@ public class stageNotice : MonoBehaviour {
 			}
 
 			// An empty entry for that language falls back to English.
-			if (ss [langNum] == (string.Empty)) {
+			if (ss [langNum] == string.Empty) {
 				langNum = 0;
 			}
 
