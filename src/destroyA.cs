@@ -11,7 +11,7 @@ public class destroyA : MonoBehaviour
     private float xspeed;
     private float yspeed;
     private float rspeed;
-    private float destoryTime = 0.3f;
+    private float destroyTime = 0.3f;
     /// <summary>
     /// -100 is idle. The &gt; -50 check makes the return to the pool happen once per remove().
     /// </summary>
@@ -58,7 +58,7 @@ public class destroyA : MonoBehaviour
             rspeed = -rspeed;
         }
 
-        timer = destoryTime;
+        timer = destroyTime;
     }
 
 }

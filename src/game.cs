@@ -100,36 +100,35 @@ public class game : MonoBehaviour
 	public modeEn modeSt {
 		set {
 			//starSt 값 정하기
-			int a = 0;
-			int m = 6;
+			int firstWall = 0;
+			int wallsPerStage = 6;
 			int mNum = 0;
-			// a is the first wall-prefab index of the mode and m is the number of prefabs per
-			// stage. Triangulum uses 4 per stage instead of 6.
+			// Triangulum uses 4 wall prefabs per stage instead of 6.
 			switch( value ) {
 				case modeEn.Milkyway :
 					mNum = 0;
-					a = 0;
+					firstWall = 0;
 					currentModeName="MilkyWay";
 					break;
 				case modeEn.Andromeda :
 					mNum = 1;
-					a = 20;
+					firstWall = 20;
 					currentModeName="Andromeda";
 					break;
 				case modeEn.m83 :
 					mNum = 2;
-					a = 39;
+					firstWall = 39;
 					currentModeName="M83";
 					break;
 				case modeEn.Triangulum :
 					mNum = 3;
-					a = 81;
-					m = 4;
+					firstWall = 81;
+					wallsPerStage = 4;
 					currentModeName="Triangulum";
 					break;
 				case modeEn.Nebula :
 					mNum = 4;
-					a = 0;
+					firstWall = 0;
 					currentModeName="Nebula";
 					break;
 			}
@@ -147,15 +146,15 @@ public class game : MonoBehaviour
 				}
 			}
 			else {
-				// Each stage gets the inclusive wall range [a+i*m, a+i*m+m-1]. The last stage
-				// starts 4 earlier and spans two stages' worth. Example for Andromeda with 6
-				// stages: stage 0 is 20..25, and stage 5 is 46..61.
+				// Each stage gets wallsPerStage walls in an inclusive range from firstWall on. The
+				// last stage starts 4 earlier and spans two stages' worth. Example for Andromeda
+				// with 6 stages: stage 0 is 20..25, and stage 5 is 46..61.
 				for(int i=0; i<stageMapTile.Length; i++){
-					stageMapTile[i].x = a+i*m;
-					stageMapTile[i].y = a+i*m+m-1;
+					stageMapTile[i].x = firstWall+i*wallsPerStage;
+					stageMapTile[i].y = firstWall+i*wallsPerStage+wallsPerStage-1;
 					if(i == stageMapTile.Length-1){
-						stageMapTile[i].x = a+i*m-4;
-						stageMapTile[i].y = a+i*m+m*2-1;
+						stageMapTile[i].x = firstWall+i*wallsPerStage-4;
+						stageMapTile[i].y = firstWall+i*wallsPerStage+wallsPerStage*2-1;
 					}
 				}
 			}

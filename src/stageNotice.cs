@@ -60,32 +60,32 @@ public class stageNotice : MonoBehaviour {
 		bg.color = new Color (game.StageColor.r, game.StageColor.g, game.StageColor.b, 0.2f);
 
 		// Names not listed below are shown as given.
-		string[] ss = milkywayString;
-		bool test = false;
+		string[] names = milkywayString;
+		bool known = false;
 		switch (str) {
 		case "MilkyWay":
-			ss = milkywayString;
-			test = true;
+			names = milkywayString;
+			known = true;
 			break;
 		case "Triangulum":
-			ss = triangulumString;
-			test = true;
+			names = triangulumString;
+			known = true;
 			break;
 		case "Andromeda":
-			ss = andromedaString;
-			test = true;
+			names = andromedaString;
+			known = true;
 			break;
 		case "Nebula":
-			ss = nebulaString;
-			test = true;
+			names = nebulaString;
+			known = true;
 			break;
 		case "M83":
-			ss = m83String;
-			test = true;
+			names = m83String;
+			known = true;
 			break;
 		}
 
-		if (test) {
+		if (known) {
 			// Index 0 is English, 1 Korean, 2 Japanese; a saved choice beats the system language.
 			int langNum = 0;
 
@@ -100,11 +100,11 @@ public class stageNotice : MonoBehaviour {
 			}
 
 			// An empty entry for that language falls back to English.
-			if (ss [langNum] == string.Empty) {
+			if (names [langNum] == string.Empty) {
 				langNum = 0;
 			}
 
-			tx_stage.text = ss [langNum];
+			tx_stage.text = names [langNum];
 		} else {
 			tx_stage.text = str;
 		}
