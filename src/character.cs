@@ -246,10 +246,10 @@ public class character : MonoBehaviour
         // stunned or dead.
         if (ctrlSt.Equals(ctrlEn.fly) && flySt.Equals(flyEn.go) || tutMode)
         {
-            if (airTimer > 50f)
+            if (airTimer > airBasic)
             {
                 // airSpeed only scales damage here. With 90 air it is 1 + 40 * 0.005 = 1.2.
-                airSpeed = 1f + (airTimer - 50f) * 0.005f;
+                airSpeed = 1f + (airTimer - airBasic) * 0.005f;
             }
             else
             {
