@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static launch;
 
-/// <summary>One short test a job, through the scene the example builds.</summary>
+/// <summary>What the game does, each played once through the scene the example builds.</summary>
 public class jobs {
 	[Fact]
 	public void first_launch_shows_the_tutorial_on_autopilot_and_the_next_launch_skips_it () {

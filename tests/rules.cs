@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static launch;
 
-/// <summary>The rules the jobs rest on, related cases grouped.</summary>
+/// <summary>The rules, edges and error paths behind what the game does, by topic.</summary>
 public class rules {
 	[Fact]
 	public void each_mode_keeps_its_best_under_its_own_key_xor_77 () {
